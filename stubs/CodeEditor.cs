@@ -45,7 +45,8 @@ namespace Belveza.Forms.Wpf.IDE
 
         public SimpleCodeEditor(CodeEditorSettings settings)
         {
-            UIElement explorer = (UIElement)settings.ScriptExplorer;
+            FrameworkElement explorer = (FrameworkElement)settings.ScriptExplorer;
+            explorer.Width = 250;
             DockPanel.SetDock(explorer, Dock.Left);
             DockPanel panel = new DockPanel();
             panel.Children.Add(explorer);

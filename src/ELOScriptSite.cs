@@ -15,23 +15,18 @@ namespace ECMCommander.UI.Wpf
         /// </summary>
         public bool CanRun(IScriptDocument doc)
         {
-            bool retVal = false;
-                if (doc is ELOScriptDocument)
-                    retVal = true;
-            return retVal;
+            return doc is ELOScriptDocument;
         }
 
         public void Run(IScriptDocument doc)
         {
-            {
-                ELOScriptDocument scriptDoc = (ELOScriptDocument)doc;
-                // Only scripts in the client script folder run, by short name with no owner
-                // window; others get a message instead.
-                if (scriptDoc.IsWinClientScript)
-                    IXWrapperInterface.ScriptManager.RunScript(scriptDoc.RepNode.ShortName, IntPtr.Zero, ScriptHostObject);
-                else
-                    XtraMessageBox.Show("Skript muss sich im ELOScripts Ordner befinden");
-            }        
+            ELOScriptDocument scriptDoc = (ELOScriptDocument)doc;
+            // Only scripts in the client script folder run, by short name with no owner
+            // window; others get a message instead.
+            if (scriptDoc.IsWinClientScript)
+                IXWrapperInterface.ScriptManager.RunScript(scriptDoc.RepNode.ShortName, IntPtr.Zero, ScriptHostObject);
+            else
+                XtraMessageBox.Show("Skript muss sich im ELOScripts Ordner befinden");
         }
 
         #endregion

@@ -14,14 +14,13 @@ namespace ECMCommander.UI.Wpf
 
         public static void ShowCodeEditor()
         {
-            SimpleCodeEditor sce = null;
             // The lock keeps two calls from each making a window while the singleton is still
             // null.
             lock (m_codeEditorSyncObject)
             {
                 if (m_codeEditorSingleton == null)
                 {
-                    sce = new SimpleCodeEditor(new CodeEditorSettings() { ScriptExplorer = new ScriptExplorer() });
+                    SimpleCodeEditor sce = new SimpleCodeEditor(new CodeEditorSettings() { ScriptExplorer = new ScriptExplorer() });
                     // Needed so keyboard input works in the WPF window when it is shown modelessly
                     // from a Windows Forms host.
                     ElementHost.EnableModelessKeyboardInterop(sce);
@@ -31,8 +30,7 @@ namespace ECMCommander.UI.Wpf
                 }
                 else
                 {
-                    sce = m_codeEditorSingleton;
-                    sce.Activate();
+                    m_codeEditorSingleton.Activate();
                 }
             }
         }

@@ -58,7 +58,7 @@ namespace ECMCommander.UI.Wpf
                 }
                 // This check runs even when m_repNode is null, so the constructor must always
                 // supply a node.
-                if (m_repNode.DocVersion!= null)
+                if (m_repNode.DocVersion != null)
                 {
                     ext = m_repNode.DocVersion.Extension;
                     if (!ext.StartsWith("."))
@@ -145,7 +145,7 @@ namespace ECMCommander.UI.Wpf
                     ELOStoreDocumentOptions opts = new ELOStoreDocumentOptions();
                     opts.FileStream = ms;
                     opts.FileName = ext;
-                    opts.ObjectID = m_script. ObjectID;
+                    opts.ObjectID = m_script.ObjectID;
 
                     // This stores the content as a new version of the existing document identified
                     // by ObjectID.
